@@ -3,8 +3,6 @@ using System;
 using java.lang;
 using java.util;
 
-using cn.com.brivetor.asn1.x509;
-
 namespace cn.com.brivetor.obdevan
 {
 	public class DNItemReverseUtil
@@ -47,7 +45,7 @@ namespace cn.com.brivetor.obdevan
 			string text = "";
 			string text2 = "";
 			string text3 = "";
-			X509NameTokenizer x509NameTokenizer = new X509NameTokenizer(dn);
+			DistinguishedNameTokenizer x509NameTokenizer = new DistinguishedNameTokenizer(dn);
 			while (x509NameTokenizer.hasMoreTokens())
 			{
 				text3 = x509NameTokenizer.nextToken();
@@ -102,7 +100,7 @@ namespace cn.com.brivetor.obdevan
 			{
 				string text = null;
 				string text2 = null;
-				X509NameTokenizer x509NameTokenizer = new X509NameTokenizer(dn);
+				DistinguishedNameTokenizer x509NameTokenizer = new DistinguishedNameTokenizer(dn);
 				if (x509NameTokenizer.hasMoreTokens())
 				{
 					text = x509NameTokenizer.nextToken();
