@@ -117,7 +117,7 @@ namespace cn.com.brivetor.obdevan
 				text2 = null;
 				text = DNItemReverseUtil.getFirstRegX509Tokenizer(dn);
 				text2 = DNItemReverseUtil.getLastRegX509Tokenizer(dn);
-				if (text != null && text2 != null)
+				if (!string.IsNullOrEmpty(text) && !string.IsNullOrEmpty(text2))
 				{
 					text = text.Substring(0, text.IndexOf('='));
 					text2 = text2.Substring(0, text2.IndexOf('='));

@@ -20,6 +20,7 @@ public class DNItemReverseUtilTests
 		Assert.True(DNItemReverseUtil.isDNReversed(CountryFirst));
 		Assert.False(DNItemReverseUtil.isDNReversed(CommonNameFirst));
 		Assert.False(DNItemReverseUtil.isDNReversed("CN=merchant"));
+		Assert.False(DNItemReverseUtil.isDNReversed("X=1,Y=2"));
 	}
 
 	[Fact]
