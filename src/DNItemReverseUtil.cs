@@ -16,19 +16,19 @@ namespace cn.com.brivetor.obdevan
 			string result = null;
 			if (dn != null)
 			{
-				DistinguishedNameTokenizer x509NameTokenizer = new DistinguishedNameTokenizer(dn);
+				DistinguishedNameTokenizer tokenizer = new DistinguishedNameTokenizer(dn);
 				StringBuffer stringBuffer = new StringBuffer();
-				int num = 1;
-				while (x509NameTokenizer.hasMoreTokens())
+				int first = 1;
+				while (tokenizer.hasMoreTokens())
 				{
-					string token = x509NameTokenizer.nextToken();
-					if (num == 0)
+					string token = tokenizer.nextToken();
+					if (first == 0)
 					{
 						stringBuffer.insert(0, ",");
 					}
 					else
 					{
-						num = 0;
+						first = 0;
 					}
 					stringBuffer.insert(0, token);
 				}
@@ -42,30 +42,30 @@ namespace cn.com.brivetor.obdevan
 
 		public static string getFirstRegX509Tokenizer(string dn)
 		{
-			string text = "";
-			string text2 = "";
-			string text3 = "";
-			DistinguishedNameTokenizer x509NameTokenizer = new DistinguishedNameTokenizer(dn);
-			while (x509NameTokenizer.hasMoreTokens())
+			string result = "";
+			string type = "";
+			string token = "";
+			DistinguishedNameTokenizer tokenizer = new DistinguishedNameTokenizer(dn);
+			while (tokenizer.hasMoreTokens())
 			{
-				text3 = x509NameTokenizer.nextToken();
-				text2 = text3.Substring(0, text3.IndexOf('='));
+				token = tokenizer.nextToken();
+				type = token.Substring(0, token.IndexOf('='));
 				for (int i = 0; i < dNObjects.Length; i++)
 				{
-					if (text2.ToLower().Equals(dNObjectsForward[i]))
+					if (type.ToLower().Equals(dNObjectsForward[i]))
 					{
-						return text3;
+						return token;
 					}
 				}
 			}
-			return text;
+			return result;
 		}
 
 		public static string getLastRegX509Tokenizer(string dn)
 		{
-			string text = "";
-			text = DNItemReverseUtil.reverseDN(dn);
-			return DNItemReverseUtil.getFirstRegX509Tokenizer(text);
+			string reversed = "";
+			reversed = DNItemReverseUtil.reverseDN(dn);
+			return DNItemReverseUtil.getFirstRegX509Tokenizer(reversed);
 		}
 
 		public DNItemReverseUtil()
@@ -80,9 +80,9 @@ namespace cn.com.brivetor.obdevan
 			{
 				stack.push(stringTokenizer.nextToken());
 			}
-			int num = stack.size();
+			int count = stack.size();
 			StringBuffer stringBuffer = new StringBuffer();
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < count; i++)
 			{
 				if (i > 0)
 				{
@@ -98,43 +98,43 @@ namespace cn.com.brivetor.obdevan
 			int result = 0;
 			if (dn != null)
 			{
-				string text = null;
-				string text2 = null;
-				DistinguishedNameTokenizer x509NameTokenizer = new DistinguishedNameTokenizer(dn);
-				if (x509NameTokenizer.hasMoreTokens())
+				string first = null;
+				string last = null;
+				DistinguishedNameTokenizer tokenizer = new DistinguishedNameTokenizer(dn);
+				if (tokenizer.hasMoreTokens())
 				{
-					text = x509NameTokenizer.nextToken();
-					while (x509NameTokenizer.hasMoreTokens())
+					first = tokenizer.nextToken();
+					while (tokenizer.hasMoreTokens())
 					{
-						text2 = x509NameTokenizer.nextToken();
+						last = tokenizer.nextToken();
 					}
 				}
-				if (text == null || text2 == null)
+				if (first == null || last == null)
 				{
 					return result != 0;
 				}
-				text = null;
-				text2 = null;
-				text = DNItemReverseUtil.getFirstRegX509Tokenizer(dn);
-				text2 = DNItemReverseUtil.getLastRegX509Tokenizer(dn);
-				if (!string.IsNullOrEmpty(text) && !string.IsNullOrEmpty(text2))
+				first = null;
+				last = null;
+				first = DNItemReverseUtil.getFirstRegX509Tokenizer(dn);
+				last = DNItemReverseUtil.getLastRegX509Tokenizer(dn);
+				if (!string.IsNullOrEmpty(first) && !string.IsNullOrEmpty(last))
 				{
-					text = text.Substring(0, text.IndexOf('='));
-					text2 = text2.Substring(0, text2.IndexOf('='));
-					int num = 0;
-					int num2 = 0;
+					first = first.Substring(0, first.IndexOf('='));
+					last = last.Substring(0, last.IndexOf('='));
+					int firstIndex = 0;
+					int lastIndex = 0;
 					for (int i = 0; i < dNObjects.Length; i++)
 					{
-						if (text.ToLower().Equals(dNObjectsForward[i]))
+						if (first.ToLower().Equals(dNObjectsForward[i]))
 						{
-							num = i;
+							firstIndex = i;
 						}
-						if (text2.ToLower().Equals(dNObjectsForward[i]))
+						if (last.ToLower().Equals(dNObjectsForward[i]))
 						{
-							num2 = i;
+							lastIndex = i;
 						}
 					}
-					if (num2 < num)
+					if (lastIndex < firstIndex)
 					{
 						result = 1;
 					}

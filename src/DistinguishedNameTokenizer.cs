@@ -8,72 +8,72 @@ namespace cn.com.brivetor.obdevan
 {
 	internal class DistinguishedNameTokenizer : java.lang.Object
 	{
-		private string oid;
+		private string dn;
 
 		private int index;
 
 		private StringBuffer buf;
 
-		public DistinguishedNameTokenizer(string oid)
+		public DistinguishedNameTokenizer(string dn)
 		{
 			this.buf = new StringBuffer();
-			this.oid = oid;
+			this.dn = dn;
 			this.index = -1;
 		}
 
 		public virtual string nextToken()
 		{
-			if (this.index == this.oid.Length)
+			if (this.index == this.dn.Length)
 			{
 				return null;
 			}
-			int num = this.index + 1;
-			int num2 = 0;
-			int num3 = 0;
+			int position = this.index + 1;
+			int quoted = 0;
+			int escaped = 0;
 			this.buf.setLength(0);
-			while (num != this.oid.Length)
+			while (position != this.dn.Length)
 			{
-				int num4 = this.oid[num];
-				if (num4 == 34)
+				int c = this.dn[position];
+				if (c == 34)
 				{
-					if (num3 == 0)
+					if (escaped == 0)
 					{
-						this.buf.append((char)num4);
-						num2 = ((num2 == 0) ? 1 : 0);
+						this.buf.append((char)c);
+						quoted = ((quoted == 0) ? 1 : 0);
 					}
 					else
 					{
-						this.buf.append((char)num4);
+						this.buf.append((char)c);
 					}
-					num3 = 0;
+					escaped = 0;
 				}
-				else if (num3 != 0 || num2 != 0)
+				else if (escaped != 0 || quoted != 0)
 				{
-					this.buf.append((char)num4);
-					num3 = 0;
+					this.buf.append((char)c);
+					escaped = 0;
 				}
-				else if (num4 == 92)
+				else if (c == 92)
 				{
-					this.buf.append((char)num4);
-					num3 = 1;
+					this.buf.append((char)c);
+					escaped = 1;
 				}
 				else
 				{
-					if (num4 == 44 && num3 == 0)
+					if (c == 44 && escaped == 0)
 					{
 						break;
 					}
-					this.buf.append((char)num4);
+					this.buf.append((char)c);
 				}
-				num++;
+				position++;
 			}
-			this.index = num;
+			this.index = position;
 			return this.buf.toString().Trim();
 		}
 
 		public virtual bool hasMoreTokens()
 		{
-			return this.index != this.oid.Length;
+			return this.index != this.dn.Length;
 		}
 	}
 }
