@@ -115,11 +115,11 @@ namespace cn.com.brivetor.icbccrypto
 			{
 				if ((sbyte)source[i] >= 0)
 				{
-					result[i] = (int)((sbyte)source[i]);
+					result[i] = (sbyte)source[i];
 				}
 				else
 				{
-					result[i] = (int)(sbyte)source[i] + 256;
+					result[i] = (sbyte)source[i] + 256;
 				}
 			}
 		}

@@ -220,9 +220,9 @@ namespace cn.com.brivetor.obdevan
 				CertificateFactory certificateFactory = CertificateFactory.getInstance("X.509", "BRIVETOR");
 				ByteArrayInputStream byteArrayInputStream = new ByteArrayInputStream(cert);
 				global::java.security.cert.Certificate certificate = certificateFactory.generateCertificate(byteArrayInputStream);
-				((InputStream)byteArrayInputStream).close();
+				byteArrayInputStream.close();
 				PublicKey publicKey = certificate.getPublicKey();
-				byte[] encoded = ((Key)publicKey).getEncoded();
+				byte[] encoded = publicKey.getEncoded();
 				result = ReturnValue.publicDecrypt(src, encoded);
 			}
 			catch (global::System.Exception ex)
@@ -254,7 +254,7 @@ namespace cn.com.brivetor.obdevan
 				KeyFactory keyFactory = KeyFactory.getInstance("RSA", "BRIVETOR");
 				PrivateKey rsaPrivateKey = keyFactory.generatePrivate(pkcs8EncodedKeySpec);
 				Cipher cipher = Cipher.getInstance("RSA/ECB/PKCS1Padding", "BRIVETOR");
-				cipher.init(1, (Key)rsaPrivateKey);
+				cipher.init(1, rsaPrivateKey);
 				int blockSize = cipher.getBlockSize();
 				int remaining = src.Length;
 				int roundedUp = remaining + blockSize - 1;
@@ -273,13 +273,13 @@ namespace cn.com.brivetor.obdevan
 				int inputOffset;
 				for (inputOffset = (outputOffset = 0); remaining > blockSize; outputOffset += chunk.Length)
 				{
-					cipher.init(1, (Key)rsaPrivateKey);
+					cipher.init(1, rsaPrivateKey);
 					chunk = cipher.doFinal(src, inputOffset, blockSize);
 					Array.Copy(chunk, 0, result, outputOffset, chunk.Length);
 					inputOffset += blockSize;
 					remaining -= blockSize;
 				}
-				cipher.init(1, (Key)rsaPrivateKey);
+				cipher.init(1, rsaPrivateKey);
 				chunk = cipher.doFinal(src, inputOffset, remaining);
 				Array.Copy(chunk, 0, result, outputOffset, chunk.Length);
 			}
@@ -312,7 +312,7 @@ namespace cn.com.brivetor.obdevan
 				KeyFactory keyFactory = KeyFactory.getInstance("RSA", "BRIVETOR");
 				PrivateKey rsaPrivateKey = keyFactory.generatePrivate(pkcs8EncodedKeySpec);
 				Cipher cipher = Cipher.getInstance("RSA/ECB/PKCS1Padding", "BRIVETOR");
-				cipher.init(2, (Key)rsaPrivateKey);
+				cipher.init(2, rsaPrivateKey);
 				int blockSize = cipher.getBlockSize();
 				int remaining = src.Length;
 				int roundedUp = remaining + blockSize - 1;
@@ -331,13 +331,13 @@ namespace cn.com.brivetor.obdevan
 				int outputOffset;
 				for (inputOffset = (outputOffset = 0); remaining > blockSize; outputOffset += chunk.Length)
 				{
-					cipher.init(2, (Key)rsaPrivateKey);
+					cipher.init(2, rsaPrivateKey);
 					chunk = cipher.doFinal(src, inputOffset, blockSize);
 					Array.Copy(chunk, 0, buffer, outputOffset, chunk.Length);
 					inputOffset += blockSize;
 					remaining -= blockSize;
 				}
-				cipher.init(2, (Key)rsaPrivateKey);
+				cipher.init(2, rsaPrivateKey);
 				chunk = cipher.doFinal(src, inputOffset, remaining);
 				Array.Copy(chunk, 0, buffer, outputOffset, chunk.Length);
 				result = new byte[outputOffset + chunk.Length];
@@ -372,7 +372,7 @@ namespace cn.com.brivetor.obdevan
 				KeyFactory keyFactory = KeyFactory.getInstance("RSA", "BRIVETOR");
 				PublicKey rsaPublicKey = keyFactory.generatePublic(x509EncodedKeySpec);
 				Cipher cipher = Cipher.getInstance("RSA/ECB/PKCS1Padding", "BRIVETOR");
-				cipher.init(1, (Key)rsaPublicKey);
+				cipher.init(1, rsaPublicKey);
 				int blockSize = cipher.getBlockSize();
 				int remaining = src.Length;
 				int roundedUp = remaining + blockSize - 1;
@@ -391,13 +391,13 @@ namespace cn.com.brivetor.obdevan
 				int inputOffset;
 				for (inputOffset = (outputOffset = 0); remaining > blockSize; outputOffset += chunk.Length)
 				{
-					cipher.init(1, (Key)rsaPublicKey);
+					cipher.init(1, rsaPublicKey);
 					chunk = cipher.doFinal(src, inputOffset, blockSize);
 					Array.Copy(chunk, 0, result, outputOffset, chunk.Length);
 					inputOffset += blockSize;
 					remaining -= blockSize;
 				}
-				cipher.init(1, (Key)rsaPublicKey);
+				cipher.init(1, rsaPublicKey);
 				chunk = cipher.doFinal(src, inputOffset, remaining);
 				Array.Copy(chunk, 0, result, outputOffset, chunk.Length);
 			}
@@ -430,7 +430,7 @@ namespace cn.com.brivetor.obdevan
 				KeyFactory keyFactory = KeyFactory.getInstance("RSA", "BRIVETOR");
 				PublicKey rsaPublicKey = keyFactory.generatePublic(x509EncodedKeySpec);
 				Cipher cipher = Cipher.getInstance("RSA/ECB/PKCS1Padding", "BRIVETOR");
-				cipher.init(2, (Key)rsaPublicKey);
+				cipher.init(2, rsaPublicKey);
 				int blockSize = cipher.getBlockSize();
 				int remaining = src.Length;
 				int roundedUp = remaining + blockSize - 1;
@@ -449,13 +449,13 @@ namespace cn.com.brivetor.obdevan
 				int outputOffset;
 				for (inputOffset = (outputOffset = 0); remaining > blockSize; outputOffset += chunk.Length)
 				{
-					cipher.init(2, (Key)rsaPublicKey);
+					cipher.init(2, rsaPublicKey);
 					chunk = cipher.doFinal(src, inputOffset, blockSize);
 					Array.Copy(chunk, 0, buffer, outputOffset, chunk.Length);
 					inputOffset += blockSize;
 					remaining -= blockSize;
 				}
-				cipher.init(2, (Key)rsaPublicKey);
+				cipher.init(2, rsaPublicKey);
 				chunk = cipher.doFinal(src, inputOffset, remaining);
 				Array.Copy(chunk, 0, buffer, outputOffset, chunk.Length);
 				result = new byte[outputOffset + chunk.Length];
@@ -484,7 +484,7 @@ namespace cn.com.brivetor.obdevan
 			try
 			{
 				MyBASE64Encoder myBASE64Encoder = new MyBASE64Encoder();
-				string @string = ((MyCharacterEncoder)myBASE64Encoder).encode(src);
+				string @string = myBASE64Encoder.encode(src);
 				bytes = global::java.lang.String.instancehelper_getBytes(@string);
 			}
 			catch (global::System.Exception ex)
@@ -507,7 +507,7 @@ namespace cn.com.brivetor.obdevan
 			{
 				MyBASE64Decoder myBASE64Decoder = new MyBASE64Decoder();
 				ByteArrayInputStream byteArrayInputStream = new ByteArrayInputStream(src);
-				byte[] decoded = ((MyCharacterDecoder)myBASE64Decoder).decodeBuffer((InputStream)byteArrayInputStream);
+				byte[] decoded = myBASE64Decoder.decodeBuffer(byteArrayInputStream);
 				result = decoded;
 			}
 			catch (global::System.Exception ex)
@@ -545,7 +545,7 @@ namespace cn.com.brivetor.obdevan
 				DESedeKeySpec desedeKeySpec = new DESedeKeySpec(key);
 				SecretKey secretKey = keyFactory.generateSecret(desedeKeySpec);
 				Cipher cipher = Cipher.getInstance("DESEDE", "BRIVETOR");
-				cipher.init(1, (Key)secretKey, (AlgorithmParameterSpec)ivParameterSpec);
+				cipher.init(1, secretKey, ivParameterSpec);
 				result = cipher.doFinal(src);
 			}
 			catch (global::System.Exception ex)
@@ -583,7 +583,7 @@ namespace cn.com.brivetor.obdevan
 				DESedeKeySpec desedeKeySpec = new DESedeKeySpec(Key);
 				SecretKey secretKey = keyFactory.generateSecret(desedeKeySpec);
 				Cipher cipher = Cipher.getInstance("DESEDE", "BRIVETOR");
-				cipher.init(2, (global::java.security.Key)secretKey, (AlgorithmParameterSpec)ivParameterSpec);
+				cipher.init(2, secretKey, ivParameterSpec);
 				data = cipher.doFinal(src);
 				if (data.Length > src.Length)
 				{
@@ -665,7 +665,7 @@ namespace cn.com.brivetor.obdevan
 				CertificateFactory certificateFactory = CertificateFactory.getInstance("X.509", "BRIVETOR");
 				ByteArrayInputStream byteArrayInputStream = new ByteArrayInputStream(cert);
 				global::java.security.cert.Certificate certificate = certificateFactory.generateCertificate(byteArrayInputStream);
-				((InputStream)byteArrayInputStream).close();
+				byteArrayInputStream.close();
 				X509Certificate x509Certificate = (X509Certificate)certificate;
 				result = x509Certificate.getSubjectDN().getName();
 				if (DNItemReverseUtil.isDNReversed(result))
@@ -683,14 +683,14 @@ namespace cn.com.brivetor.obdevan
 					itemTokenizer = new StringTokenizer(item, "=");
 					value = itemTokenizer.nextToken();
 					value = itemTokenizer.nextToken();
-					value = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)value)).append("\n").toString();
+					value = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(value)).append("\n").toString();
 					if (joinedValues == null)
 					{
 						joinedValues = value;
 					}
 					else
 					{
-						joinedValues = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)joinedValues)).append(value).toString();
+						joinedValues = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(joinedValues)).append(value).toString();
 					}
 				}
 				result = joinedValues;
@@ -724,8 +724,8 @@ namespace cn.com.brivetor.obdevan
 				KeyPairGenerator keyPairGenerator = KeyPairGenerator.getInstance("RSA", "BRIVETOR");
 				keyPairGenerator.initialize(inKeyLenInBit);
 				KeyPair keyPair = keyPairGenerator.generateKeyPair();
-				keys[0] = ((Key)keyPair.getPrivate()).getEncoded();
-				keys[1] = ((Key)keyPair.getPublic()).getEncoded();
+				keys[0] = keyPair.getPrivate().getEncoded();
+				keys[1] = keyPair.getPublic().getEncoded();
 			}
 			catch (global::System.Exception ex)
 			{
@@ -780,9 +780,9 @@ namespace cn.com.brivetor.obdevan
 				ByteArrayInputStream byteArrayInputStream = new ByteArrayInputStream(cert);
 				CertificateFactory certificateFactory = CertificateFactory.getInstance("X.509", "BRIVETOR");
 				global::java.security.cert.Certificate certificate = certificateFactory.generateCertificate(byteArrayInputStream);
-				((InputStream)byteArrayInputStream).close();
+				byteArrayInputStream.close();
 				PublicKey publicKey = certificate.getPublicKey();
-				result = ((Key)publicKey).getEncoded();
+				result = publicKey.getEncoded();
 				if (result == null)
 				{
 					throw new global::java.lang.NullPointerException();
@@ -1017,7 +1017,7 @@ namespace cn.com.brivetor.obdevan
 							CertificateFactory certificateFactory = CertificateFactory.getInstance("X.509", "BRIVETOR");
 							ByteArrayInputStream byteArrayInputStream = new ByteArrayInputStream(cert);
 							global::java.security.cert.Certificate certificate = certificateFactory.generateCertificate(byteArrayInputStream);
-							((InputStream)byteArrayInputStream).close();
+							byteArrayInputStream.close();
 							PublicKey publicKey = certificate.getPublicKey();
 							signature.initVerify(publicKey);
 							signature.update(src, 0, srcLen);
@@ -1126,9 +1126,9 @@ namespace cn.com.brivetor.obdevan
 				CertificateFactory certificateFactory = CertificateFactory.getInstance("X.509", "BRIVETOR");
 				ByteArrayInputStream byteArrayInputStream = new ByteArrayInputStream(cert);
 				global::java.security.cert.Certificate certificate = certificateFactory.generateCertificate(byteArrayInputStream);
-				((InputStream)byteArrayInputStream).close();
+				byteArrayInputStream.close();
 				PublicKey publicKey = certificate.getPublicKey();
-				byte[] encoded = ((Key)publicKey).getEncoded();
+				byte[] encoded = publicKey.getEncoded();
 				result = ReturnValue.publicEncrypt(src, encoded);
 			}
 			catch (global::System.Exception ex)
@@ -1146,7 +1146,7 @@ namespace cn.com.brivetor.obdevan
 
 		static ReturnValue()
 		{
-			Security.addProvider((Provider)new BrivetorProvider());
+			Security.addProvider(new BrivetorProvider());
 		}
 	}
 }
