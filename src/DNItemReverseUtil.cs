@@ -63,9 +63,7 @@ namespace cn.com.brivetor.obdevan
 
 		public static string getLastRegX509Tokenizer(string dn)
 		{
-			string reversed = "";
-			reversed = DNItemReverseUtil.reverseDN(dn);
-			return DNItemReverseUtil.getFirstRegX509Tokenizer(reversed);
+			return DNItemReverseUtil.getFirstRegX509Tokenizer(DNItemReverseUtil.reverseDN(dn));
 		}
 
 		public DNItemReverseUtil()
@@ -113,8 +111,6 @@ namespace cn.com.brivetor.obdevan
 				{
 					return result != 0;
 				}
-				first = null;
-				last = null;
 				first = DNItemReverseUtil.getFirstRegX509Tokenizer(dn);
 				last = DNItemReverseUtil.getLastRegX509Tokenizer(dn);
 				if (!string.IsNullOrEmpty(first) && !string.IsNullOrEmpty(last))

@@ -43,8 +43,7 @@ namespace cn.com.brivetor.obdevan
 				int status = cea.Decrypt(encryptedKey, plainKey, encryptedKey.Length, passBytes, passBytes.Length);
 				if (status == 0)
 				{
-					byte[] encrypted = ReturnValue.privateEncrypt(src, plainKey);
-					result = encrypted;
+					result = ReturnValue.privateEncrypt(src, plainKey);
 				}
 				else
 				{
@@ -78,8 +77,7 @@ namespace cn.com.brivetor.obdevan
 			{
 				MessageDigest digest = MessageDigest.getInstance("SHA-1", "BRIVETOR");
 				byte[] hash = digest.digest(src);
-				byte[] signature = ReturnValue.privateEncryptPwd(hash, privateKey, keyPass);
-				result = signature;
+				result = ReturnValue.privateEncryptPwd(hash, privateKey, keyPass);
 			}
 			catch (global::System.Exception ex)
 			{
@@ -124,8 +122,7 @@ namespace cn.com.brivetor.obdevan
 					Signature signer = Signature.getInstance("SHA256withRSA", "BRIVETOR");
 					signer.initSign(rsaPrivateKey);
 					signer.update(src, 0, src.Length);
-					byte[] signature = signer.sign();
-					result = signature;
+					result = signer.sign();
 				}
 			}
 			catch (global::System.Exception ex)
@@ -161,12 +158,8 @@ namespace cn.com.brivetor.obdevan
 				}
 				else
 				{
-					int octet = 0;
-					int declaredLength = 0;
-					octet = cert[2];
-					declaredLength = octet * 16 * 16;
-					octet = cert[3];
-					declaredLength += octet + 4;
+					int declaredLength = cert[2] * 16 * 16;
+					declaredLength += cert[3] + 4;
 					if (declaredLength != certLength)
 					{
 						result = false;
@@ -197,18 +190,14 @@ namespace cn.com.brivetor.obdevan
 				{
 					int certLength = cert.Length;
 					byte[] joined = new byte[certLength];
-					int octet = 0;
 					int offset = 0;
 					int headerBytes = 0;
 					int chunkLength = 0;
 					while (offset < certLength)
 					{
-						octet = cert[offset];
-						chunkLength = octet << 16;
-						octet = cert[offset + 1];
-						chunkLength += octet << 8;
-						octet = cert[offset + 2];
-						chunkLength += octet;
+						chunkLength = cert[offset] << 16;
+						chunkLength += cert[offset + 1] << 8;
+						chunkLength += cert[offset + 2];
 						Array.Copy(cert, offset + 3, joined, offset - headerBytes, chunkLength);
 						offset += chunkLength + 3;
 						headerBytes += 3;
@@ -507,8 +496,7 @@ namespace cn.com.brivetor.obdevan
 			{
 				MyBASE64Decoder myBASE64Decoder = new MyBASE64Decoder();
 				ByteArrayInputStream byteArrayInputStream = new ByteArrayInputStream(src);
-				byte[] decoded = myBASE64Decoder.decodeBuffer(byteArrayInputStream);
-				result = decoded;
+				result = myBASE64Decoder.decodeBuffer(byteArrayInputStream);
 			}
 			catch (global::System.Exception ex)
 			{
@@ -589,8 +577,7 @@ namespace cn.com.brivetor.obdevan
 				{
 					byte[] truncated = new byte[src.Length];
 					Array.Copy(data, 0, truncated, 0, src.Length);
-					data = new byte[truncated.Length];
-					Array.Copy(truncated, 0, data, 0, truncated.Length);
+					data = truncated;
 				}
 				result = data;
 			}
@@ -642,18 +629,14 @@ namespace cn.com.brivetor.obdevan
 				{
 					int certLength = cert.Length;
 					byte[] joined = new byte[certLength];
-					int octet = 0;
 					int offset = 0;
 					int headerBytes = 0;
 					int chunkLength = 0;
 					while (offset < certLength)
 					{
-						octet = cert[offset];
-						chunkLength = octet << 16;
-						octet = cert[offset + 1];
-						chunkLength += octet << 8;
-						octet = cert[offset + 2];
-						chunkLength += octet;
+						chunkLength = cert[offset] << 16;
+						chunkLength += cert[offset + 1] << 8;
+						chunkLength += cert[offset + 2];
 						Array.Copy(cert, offset + 3, joined, offset - headerBytes, chunkLength);
 						offset += chunkLength + 3;
 						headerBytes += 3;
@@ -757,18 +740,14 @@ namespace cn.com.brivetor.obdevan
 				{
 					int certLength = cert.Length;
 					byte[] joined = new byte[certLength];
-					int octet = 0;
 					int offset = 0;
 					int headerBytes = 0;
 					int chunkLength = 0;
 					while (offset < certLength)
 					{
-						octet = cert[offset];
-						chunkLength = octet << 16;
-						octet = cert[offset + 1];
-						chunkLength += octet << 8;
-						octet = cert[offset + 2];
-						chunkLength += octet;
+						chunkLength = cert[offset] << 16;
+						chunkLength += cert[offset + 1] << 8;
+						chunkLength += cert[offset + 2];
 						Array.Copy(cert, offset + 3, joined, offset - headerBytes, chunkLength);
 						offset += chunkLength + 3;
 						headerBytes += 3;
@@ -857,8 +836,7 @@ namespace cn.com.brivetor.obdevan
 			}
 			else if (hashAlg == "SHA1")
 			{
-				byte[] signature = ReturnValue.signSHA1(src, srcLen, privateKey, keyPass);
-				result = signature;
+				result = ReturnValue.signSHA1(src, srcLen, privateKey, keyPass);
 			}
 			else
 			{
@@ -894,8 +872,7 @@ namespace cn.com.brivetor.obdevan
 			byte[] result = null;
 			try
 			{
-				byte[] signature = ReturnValue.signSHA1(src, srcLen, privateKey, keyPass);
-				result = signature;
+				result = ReturnValue.signSHA1(src, srcLen, privateKey, keyPass);
 			}
 			catch (global::System.Exception ex)
 			{
@@ -1021,8 +998,7 @@ namespace cn.com.brivetor.obdevan
 							PublicKey publicKey = certificate.getPublicKey();
 							signature.initVerify(publicKey);
 							signature.update(src, 0, srcLen);
-							bool verified = signature.verify(sign);
-							if (verified)
+							if (signature.verify(sign))
 							{
 								result = 0;
 							}
@@ -1103,18 +1079,14 @@ namespace cn.com.brivetor.obdevan
 				{
 					int certLength = cert.Length;
 					byte[] joined = new byte[certLength];
-					int octet = 0;
 					int offset = 0;
 					int headerBytes = 0;
 					int chunkLength = 0;
 					while (offset < certLength)
 					{
-						octet = cert[offset];
-						chunkLength = octet << 16;
-						octet = cert[offset + 1];
-						chunkLength += octet << 8;
-						octet = cert[offset + 2];
-						chunkLength += octet;
+						chunkLength = cert[offset] << 16;
+						chunkLength += cert[offset + 1] << 8;
+						chunkLength += cert[offset + 2];
 						Array.Copy(cert, offset + 3, joined, offset - headerBytes, chunkLength);
 						offset += chunkLength + 3;
 						headerBytes += 3;
