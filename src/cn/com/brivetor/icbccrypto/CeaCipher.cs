@@ -14,7 +14,7 @@ namespace cn.com.brivetor.icbccrypto
 		{
 			this.CEA_ROTATE = 6;
 			this.CEA_MPI_LONG = 2;
-			this.ExtendKey = CreateMatrix(2 * this.CEA_ROTATE + 4, 2);
+			this.ExtendKey = CreateMatrix(2 * this.CEA_ROTATE + 4, this.CEA_MPI_LONG);
 		}
 
 		private static long[][] CreateMatrix(int rows, int columns)
@@ -277,10 +277,10 @@ namespace cn.com.brivetor.icbccrypto
 
 		public virtual void CEADecrypt(byte[] cipher, byte[] plain)
 		{
-			long[] left = new long[2];
-			long[] right = new long[2];
-			long[] work = new long[2];
-			long[] shifted = new long[2];
+			long[] left = new long[this.CEA_MPI_LONG];
+			long[] right = new long[this.CEA_MPI_LONG];
+			long[] work = new long[this.CEA_MPI_LONG];
+			long[] shifted = new long[this.CEA_MPI_LONG];
 			int[] bytes = new int[16];
 			this.ByteToInt(cipher, bytes, 16);
 			left[0] = ((long)bytes[0] << 24 | (long)bytes[1] << 16 | (long)bytes[2] << 8 | (long)bytes[3]);
@@ -353,10 +353,10 @@ namespace cn.com.brivetor.icbccrypto
 
 		public virtual void CEAEncrypt(byte[] plain, byte[] cipher)
 		{
-			long[] left = new long[2];
-			long[] right = new long[2];
-			long[] work = new long[2];
-			long[] shifted = new long[2];
+			long[] left = new long[this.CEA_MPI_LONG];
+			long[] right = new long[this.CEA_MPI_LONG];
+			long[] work = new long[this.CEA_MPI_LONG];
+			long[] shifted = new long[this.CEA_MPI_LONG];
 			int[] bytes = new int[16];
 			this.ByteToInt(plain, bytes, 16);
 			left[0] = ((long)bytes[0] << 24 | (long)bytes[1] << 16 | (long)bytes[2] << 8 | (long)bytes[3]);
